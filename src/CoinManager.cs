@@ -20,9 +20,9 @@ public class CoinManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if(LocalGameManager.instance)
+        if(GameManager.instance)
         {
-            if (LocalGameManager.instance.game)
+            if (GameManager.instance.game)
             {
                 // The counter is hidden during play and shown again whenever coins are added.
                 coinsText.transform.parent.gameObject.SetActive(false);

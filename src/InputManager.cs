@@ -13,7 +13,7 @@ public class InputManager : MonoBehaviour
 
 	public bool isCompAIEnabled;
 
-	LocalGameManager gameManager;
+	GameManager gameManager;
 
 	bool kickAI, shootAI;
 
@@ -135,9 +135,9 @@ public class InputManager : MonoBehaviour
 	}
 
 	void Start(){
-		// Read in Start, not Awake, so LocalGameManager has set its instance first; if it stays
+		// Read in Start, not Awake, so GameManager has set its instance first; if it stays
 		// null the getters throw.
-		gameManager = LocalGameManager.instance;
+		gameManager = GameManager.instance;
 		if (gameManager == null) {
 			Debug.LogError ("Game Manager instance is still null");
 		}

@@ -37,9 +37,9 @@ public class LeftPlayer : MonoBehaviour
 			gun.gameObject.SetActive (false);
 		}
 
-		// The float Random.Range excludes its max, so the floored index is always below Length;
-		// with no guns the index is out of range.
-		WeaponTypes[Mathf.FloorToInt(Random.Range(0f,WeaponTypes.Length))].gameObject.SetActive(true); 
+		// The int Random.Range excludes its max, so the index is always below Length; with no guns
+		// the index is out of range.
+		WeaponTypes[Mathf.FloorToInt(Random.Range(0,WeaponTypes.Length))].gameObject.SetActive(true); 
 	}
 
 }
