@@ -47,7 +47,7 @@ namespace UnityEngine
         // A prefab: out of the scene, as a project's asset is.
         public static T Asset<T>(T prefab) where T : Object
         {
-            (prefab as GameObject ?? (prefab as Component).gameObject).Leave();
+            Object.Owner(prefab).Leave();
             return prefab;
         }
 
