@@ -34,7 +34,7 @@ public class BackgroundChanger : MonoBehaviour
         if(_instance == null)
             _instance = this;
         else
-            Destroy(_instance);
+            Destroy(this);
         ChangeBackground();
     }
 

@@ -18,8 +18,8 @@ public class FrontLeg : MonoBehaviour
         rb2D = gameObject.GetComponent<Rigidbody2D>();
     }
 
-    // Update is called once per frame
-    private void Update()
+    // FixedUpdate runs once per physics step, so the force does not grow with the frame rate.
+    private void FixedUpdate()
     {
         // While held, kick only inside the swing window: local z below 85 or above 300 degrees,
         // since Euler angles wrap at 360.

@@ -21,7 +21,7 @@ public class GoalsAchievement : MonoBehaviour
         actualTotal = Mathf.Min(actualTotal, totalGoals);
         currentGoalsText.text = actualTotal.ToString() + "/" + totalGoals.ToString() + " KILL";
         totalCoinsText.text = coinsToBeGivenOnUnlock.ToString();
-        if (actualTotal < totalGoals)
+        if (actualTotal < totalGoals || PlayerPrefs.GetInt(achievementTag, 0) == 1)
         {
             collect.interactable = false;
         }

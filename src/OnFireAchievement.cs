@@ -30,7 +30,7 @@ public class OnFireAchievement : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt(achievementTag, 0) == 2)
         {
-            collect.interactable = true;
+            collect.interactable = false;
             complete.SetActive(true);
             incomplete.SetActive(false);
         }

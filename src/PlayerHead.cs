@@ -57,7 +57,7 @@ public class PlayerHead : MonoBehaviour
                 rb2D.AddForce((rotationInZ-360)*stabilityForce*clockwiseDir);
             }
             
-            yield return null;
+            yield return new WaitForFixedUpdate();
         }
     }
 }

@@ -9,6 +9,7 @@ public class RateUsPopUp : MonoBehaviour
     public GameObject store;
     
     GameObject mainMenu;
+    bool rated;
 
     public void EnableStoreManager(GameObject objectToDisable)
     {
@@ -22,8 +23,10 @@ public class RateUsPopUp : MonoBehaviour
 
     public void DisableStoreManager()
     {
-        // This rating value is logged on every close, including right after OnRateUs logs its own.
-        FaceBookAnalytics.Instance.FBAnalyticsRate(2, 2);
+        // A close right after OnRateUs logs no second rating.
+        if (!rated)
+            FaceBookAnalytics.Instance.FBAnalyticsRate(2, 2);
+        rated = false;
 
         SoundManager.instance.PlaySound(5);
 
@@ -45,6 +48,7 @@ public class RateUsPopUp : MonoBehaviour
 
         FaceBookAnalytics.Instance.FBAnalyticsRate(1, 2);
 
+        rated = true;
         DisableStoreManager();
     }
 

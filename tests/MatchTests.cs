@@ -237,8 +237,8 @@ public class MatchTests : GameTest
         front.velocity = back.velocity = Vector2.zero;
         front.transform.rotation = Quaternion.identity;
         Host.SetMouse(true, Vector2.zero);
-        Host.Frame();
-        Host.Frame();
+        // Four frames to one physics step: the kick is still one step's.
+        Host.Run(0.02f, 0.005f);
         Near(new Vector2(1, 0), front.velocity);
         Near(new Vector2(-1, 0), back.velocity);
         Near(new Vector2(0, 25), Game.leftForward.GetComponent<Rigidbody2D>().velocity);
@@ -285,9 +285,11 @@ public class MatchTests : GameTest
         head.GetComponent<PlayerHead>().EnableHeadForce();
         Host.Frame();
         Near(new Vector2(9, 0), headBody.velocity);
+        Host.Run(0.02f, 0.005f);
+        Near(new Vector2(18, 0), headBody.velocity);
         head.GetComponent<PlayerHead>().DisableHeadForce();
         Host.Run(0.1f);
-        Near(new Vector2(18, 0), headBody.velocity);
+        Near(new Vector2(27, 0), headBody.velocity);
     }
 
     [Fact]

@@ -56,6 +56,7 @@ public class MenuTests : GameTest
         Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
         Assert.True(goals.complete.activeSelf);
         Assert.False(goals.incomplete.activeSelf);
+        Assert.False(goals.collect.interactable);
         Assert.False(goals.CheckIfCollectable());
 
         OnFireAchievement onFire = scene.onFire;
@@ -66,6 +67,7 @@ public class MenuTests : GameTest
         Assert.Equal(80, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(2, PlayerPrefs.GetInt("OnFire"));
         Assert.True(onFire.complete.activeSelf);
+        Assert.False(onFire.collect.interactable);
         Assert.False(onFire.CheckIfCollectable());
     }
 
@@ -104,7 +106,7 @@ public class MenuTests : GameTest
         scene.rateUs.OnRateUs();
         Assert.Contains("OpenURL " + scene.gameData.packageURL, Host.Log);
         Assert.Equal("true", PlayerPrefs.GetString(SharedPref.RateUs));
-        Assert.Equal(new[] { "Rate 1 2", "Rate 2 2" }, FaceBookAnalytics.Instance.events);
+        Assert.Equal(new[] { "Rate 1 2" }, FaceBookAnalytics.Instance.events);
         Assert.False(scene.rateUsPanel.activeSelf);
         Assert.True(menu.activeSelf);
         Assert.Equal(2, FaceBookAds.shown);

@@ -62,7 +62,8 @@ namespace UnityEngine
             Input.mousePosition = position;
         }
 
-        // Start, FixedUpdate and the physics steps, Update, coroutines, then what was destroyed.
+        // Start, FixedUpdate, the physics steps and what waits on them, Update, coroutines, then what
+        // was destroyed.
         public static void Frame(float seconds = FixedStep)
         {
             Time.frameCount++;
@@ -75,14 +76,10 @@ namespace UnityEngine
             {
                 Each(b => b.started, b => b.Call("FixedUpdate"));
                 foreach (Rigidbody2D body in Running<Rigidbody2D>()) body.Step(FixedStep);
+                Resume(physics: true);
             }
             Each(b => b.started, b => b.Call("Update"));
-            foreach (Coroutine c in coroutines.ToList())
-            {
-                if (c.done) continue;
-                if (!c.owner || !c.owner.gameObject.activeInHierarchy) c.done = true;
-                else if (c.due) c.Step();
-            }
+            Resume(physics: false);
             coroutines.RemoveAll(c => c.done);
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToList())
             {
@@ -94,6 +91,16 @@ namespace UnityEngine
         public static void Run(float seconds, float frame = FixedStep)
         {
             for (float t = frame; t <= seconds + 1e-4f; t += frame) Frame(frame);
+        }
+
+        static void Resume(bool physics)
+        {
+            foreach (Coroutine c in coroutines.ToList())
+            {
+                if (c.done || c.physics != physics) continue;
+                if (!c.owner || !c.owner.gameObject.activeInHierarchy) c.done = true;
+                else if (c.due) c.Step();
+            }
         }
 
         static void Each(Func<MonoBehaviour, bool> which, Action<MonoBehaviour> action)
