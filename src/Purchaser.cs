@@ -19,16 +19,16 @@ public class Purchaser : MonoBehaviour, IStoreListener
     public static string _buy700Coins = "com.fun.rooftop.snipers.funny.games.700coinsremoveads";
     public static string _buyFullVersionAllCharacters = "com.fun.rooftop.snipers.funny.games.buyfullversion";
     public static string _RemoveAds = "com.fun.rooftop.snipers.funny.games.noads";
-    public static Purchaser insatnce;
+    public static Purchaser instance;
     private static IStoreController m_StoreController;
     private static IExtensionProvider m_StoreExtensionProvider;
     private static Action<bool> cf;
 
     private void Awake()
     {
-        if (insatnce == null)
+        if (instance == null)
         {
-            insatnce = this;
+            instance = this;
             DontDestroyOnLoad(gameObject);
         }
         else

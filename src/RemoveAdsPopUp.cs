@@ -38,7 +38,7 @@ public class RemoveAdsPopUp : MonoBehaviour
         SoundManager.instance.PlaySound(5);
 
         // The pop-up closes right after the purchase starts, before any result is known.
-        Purchaser.insatnce.BuyItems(16);
+        Purchaser.instance.BuyItems(16);
 
         Debug.LogError("Ads removed!");
 
