@@ -55,8 +55,8 @@ public class BackgroundChanger : MonoBehaviour
         }
     }
 
-    /* method to avoid same number reptition*/
-    public int AvoidSameReptition(int min, int max)
+    /* method to avoid same number repetition*/
+    public int AvoidSameRepetition(int min, int max)
     {
         // Needs at least two values in [min, max); with one value equal to lastValue the loop
         // cannot end.

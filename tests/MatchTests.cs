@@ -352,8 +352,8 @@ public class MatchTests : GameTest
         Host.Run(0.2f);
         Assert.True(obstacle == null);
 
-        int last = scene.backgrounds.AvoidSameReptition(0, 2);
+        int last = scene.backgrounds.AvoidSameRepetition(0, 2);
         for (int i = 0; i < 20; i++)
-            Assert.NotEqual(last, last = scene.backgrounds.AvoidSameReptition(0, 2));
+            Assert.NotEqual(last, last = scene.backgrounds.AvoidSameRepetition(0, 2));
     }
 }
