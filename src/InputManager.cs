@@ -47,7 +47,6 @@ public class InputManager : MonoBehaviour
     {
         if (gameManager.game)
         {
-            Vector3 screenPos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
             if (isCompAIEnabled)
             {
                 // With the AI on, the red side reads only the random flags from Update and ignores
@@ -67,8 +66,6 @@ public class InputManager : MonoBehaviour
 
 	public bool GetRedInputForFire(){
 		if (gameManager.game) {
-			Vector3 screenPos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-
 			if (isCompAIEnabled) {
 				return shootAI;
 			} else {
@@ -81,8 +78,6 @@ public class InputManager : MonoBehaviour
 
 	public bool GetRedInputForFireDown(){
 		if (gameManager.game) {
-			Vector3 screenPos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-
 			if (isCompAIEnabled) {
 				return shootAI;
 			} else {
